@@ -11,14 +11,10 @@ using ASTRO.Utility;
 using Pritatro.CommonCPS.Server.EntityModel;
 using Pritatro.CommonCPS.Server.CommonDBConstants;
 using Pritatro.CommonCPS.ResourceRepository;
-using ASTRO.RadioFeatures.Constraints.Errors;
 using Pritatro.Common.CustomException;
 using ASTRO.RadioFeatures.Utility;
-using ASTRO.RadioFeatures.Caculate.CaculateData;
 using ASTRO.RadioFeatures.Caculate.CaculateResult;
 using RFResourceRepository;
-using ASTRO.RadioFeatures.Validation.EmptyFieldValidation;
-using EMCommonError = Pritatro.CommonCPS.Common.ErrorManagement.CommonError;
 using ASTRO.RadioFeatures.Consts;
 using ASK.Interface;
 using CommonASK;
@@ -115,7 +111,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             // The document must be built before the hash and XML are read.
             dvrsXMLCreator.Build(doc);
 
-            string hashCode = dvrsXMLCreator.HashCode;
+            uint hashCode = dvrsXMLCreator.HashCode;
 
             return dvrsXMLCreator.ConvertXmlToString();
         }
