@@ -90,6 +90,14 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
         }
 
         [Fact]
+        public void TheSecondaryBandCountsOnlyWithTheDualBandOption()
+        {
+            string data = DvrsCodeplug(txFrequency: "155.1").Replace("155.475", "155.1");
+            Assert.Equal("Multiband", Sections(Export(data.Replace("25010", "80000")))[2]["Frequency Band"]);
+            Assert.Equal("VHF", Sections(Export(data.Replace("25010", "82000")))[2]["Frequency Band"]);
+        }
+
+        [Fact]
         public void ExportIsRefusedOrFailsWithACommonException()
         {
             CommonException disabled = Assert.Throws<CommonException>(() => Export(DvrsCodeplug(dvrsEnabled: "false")));

@@ -79,6 +79,20 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
         }
 
         [Fact]
+        public void ACallIDThatIsNotANumberAddsNoCallID()
+        {
+            IBLDocument doc = Load(Set("ASTRO25TrunkingSystem", Rec("metro", F("TrkSysGeneralKeyofTrunkingSystem_A12658", "Metro"))));
+            NameValueCollection collection = new NameValueCollection() { { "Zed", "12X" }, { "Yan", "501" } };
+
+            Operations.ImportFromConsole(doc, ProductFamily.ASTROAPX, collection, false, "291", "48879", true, false, "Metro", "48879", "291", out string message);
+
+            IRecSet contacts = doc.Root.GetRecSetOfTopLevel("Contact");
+            Assert.Equal(new[] { "", "Zed", "Yan" }, contacts.Select(c => Value(c, "UclGen_ContactAlias_A00009")));
+            Assert.Empty(CallIDs(contacts[1]));
+            Assert.Equal(new[] { "501" }, CallIDs(contacts[2]));
+        }
+
+        [Fact]
         public void DocumentRules()
         {
             IBLDocument doc = Load(Contacts);

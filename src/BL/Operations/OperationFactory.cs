@@ -34,14 +34,23 @@ namespace BL.Operations
         }
 
         /// <summary>
-        /// Appends a default record to the set, then sets each named field to its value.
+        /// Appends a default record to the set, then sets each named field to its value; when a
+        /// value cannot be set, the record is removed again and the exception is passed on.
         /// </summary>
         public IRecord AddOneRecordWithInputData(IRecSet recSet, IList<KeyValuePair<string, object>> inputData)
         {
             IRecord record = recSet.AppendRecordWiChildSet();
-            foreach (KeyValuePair<string, object> item in inputData)
+            try
             {
-                record.GetField(item.Key).SetFieldValue(item.Value);
+                foreach (KeyValuePair<string, object> item in inputData)
+                {
+                    record.GetField(item.Key).SetFieldValue(item.Value);
+                }
+            }
+            catch
+            {
+                recSet.DelRecord(record);
+                throw;
             }
 
             return record;

@@ -395,7 +395,7 @@ namespace ASTRO.RadioFeatures.Consts
     }
 
     /// <summary>
-    /// Keys of the list field UclAstro25TrkHotList_CallID_a00038 with their codeplug values.
+    /// Keys of the reference field UclAstro25TrkHotList_CallID_a00038 with their codeplug values.
     /// </summary>
     public static class UclAstro25TrkHotList_CallID_a00038_Lov
     {
@@ -406,7 +406,7 @@ namespace ASTRO.RadioFeatures.Consts
     }
 
     /// <summary>
-    /// Keys of the list field UclAstro25TrkHotList_ContactAlias_A00037 with their codeplug values.
+    /// Keys of the reference field UclAstro25TrkHotList_ContactAlias_A00037 with their codeplug values.
     /// </summary>
     public static class UclAstro25TrkHotList_ContactAlias_A00037_Lov
     {
@@ -417,7 +417,7 @@ namespace ASTRO.RadioFeatures.Consts
     }
 
     /// <summary>
-    /// Keys of the list field UclT2TrkHotList_CallID_A00041 with their codeplug values.
+    /// Keys of the reference field UclT2TrkHotList_CallID_A00041 with their codeplug values.
     /// </summary>
     public static class UclT2TrkHotList_CallID_A00041_Lov
     {
@@ -428,7 +428,7 @@ namespace ASTRO.RadioFeatures.Consts
     }
 
     /// <summary>
-    /// Keys of the list field UclT2TrkHotList_ContactAlias_A00040 with their codeplug values.
+    /// Keys of the reference field UclT2TrkHotList_ContactAlias_A00040 with their codeplug values.
     /// </summary>
     public static class UclT2TrkHotList_ContactAlias_A00040_Lov
     {

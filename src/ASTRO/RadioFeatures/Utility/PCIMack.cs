@@ -11,7 +11,7 @@ namespace ASTRO.RadioFeatures.Utility
     public static class PCIMack
     {
         /// <summary>
-        /// One entry a feature: its name, whether the radio's options hold it, whether the
+        /// One entry for each feature: its name, whether the radio's options hold it, whether the
         /// codeplug uses it (null when there is nothing to select) and whether it is always
         /// reported; null when the model number or the flashcode is empty.
         /// </summary>

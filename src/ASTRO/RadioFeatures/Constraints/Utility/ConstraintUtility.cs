@@ -260,8 +260,8 @@ namespace ASTRO.RadioFeatures.Constraints.Utility
         }
 
         /// <summary>
-        /// The primary or the secondary option of the band is enabled in the option record's
-        /// flashcode for the model record's model number.
+        /// The primary option of the band, or its secondary option together with the dual-band
+        /// option, is enabled in the option record's flashcode for the model record's model number.
         /// </summary>
         private static bool IsBandSupported(BandOptionHelper.BandName band, IRecord modelRecord, IRecord optionRecord)
         {
@@ -277,8 +277,9 @@ namespace ASTRO.RadioFeatures.Constraints.Utility
             using (FlashcodeTable flashTable = new FlashcodeTable(ProductFamily.ASTROAPX))
             {
                 flashTable.InitTable(modelNumber);
+                bool dualBandEnabled = flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetDualBandOption(isPortable), flashcode, ref isExcludedCode);
                 return flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetPrimaryBandOption(band, isPortable), flashcode, ref isExcludedCode)
-                    || flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetSecondaryBandOption(band, isPortable), flashcode, ref isExcludedCode);
+                    || (dualBandEnabled && flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetSecondaryBandOption(band, isPortable), flashcode, ref isExcludedCode));
             }
         }
     }
