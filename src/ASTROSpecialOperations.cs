@@ -172,10 +172,13 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
             
                 // Each ASTRO 25 system is paired with its FNE record by matching the FNE reference
-                // to the record UUID. The system ID and home WACN ID come from that FNE record.
+                // to the record UUID. The system ID and home WACN ID come from that FNE record; a
+                // system without one keeps the summary's defaults.
                 foreach (IRecord record in doc.Root.GetRecSetOfTopLevel("ASTRO25TrunkingSystem"))                
                 {
                     item = new APXSystemInfoSummary();
+                    systemIdField = null;
+                    wacnIdField = null;
                     IStrField trunkingSysName = record.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysGeneralKeyofTrunkingSystem_A12658_Field.ID) as IStrField;
                     IRefField fneRef = record.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                     foreach (IRecord r in doc.Root.GetRecSetOfTopLevel("ASTRO25FixedNetworkEquipment"))
@@ -187,11 +190,11 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         }
                     }
 
-                    item.SystemId = systemIdField.Value;
+                    item.SystemId = (systemIdField == null) ? item.SystemId : systemIdField.Value;
                     item.SystemName = trunkingSysName.Value;
                     item.SystemType = (int)AstroSystemType.Trunking;
                     item.SystemSubType = (int)AstroSystemSubType.Astro25;
-                    item.HomeWacnId = (int)wacnIdField.Value;
+                    item.HomeWacnId = (wacnIdField == null) ? item.HomeWacnId : (int)wacnIdField.Value;
 
                     ret.Add(item);
                 }
@@ -201,6 +204,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 foreach (IRecord record in doc.Root.GetRecSetOfTopLevel("CommonTypeIITrunkingSystem"))
                 {
                     item = new APXSystemInfoSummary();
+                    systemIdField = null;
                     IStrField trunkingSysName = record.GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysGeneralKeyofTrunkingSystem_A12658_Field.ID) as IStrField;
                     IRefField fneRef = record.GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                     foreach (IRecord r in doc.Root.GetRecSetOfTopLevel("CommonTypeIIFixedNetworkEquipment"))
@@ -211,7 +215,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         }
                     }
 
-                    item.SystemId = systemIdField.Value;
+                    item.SystemId = (systemIdField == null) ? item.SystemId : systemIdField.Value;
                     item.SystemName = trunkingSysName.Value;
                     item.SystemType = (int)AstroSystemType.Trunking;
                     item.SystemSubType = (int)AstroSystemSubType.TypeTwo;
@@ -349,7 +353,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                                                         // call list is reset to unassigned. Without this,
                                                         // hot-list items would keep references to a contact
                                                         // that may be deleted below.
-                                                        if (((hotListItemRefField.SelRecord as INode).GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField).SelRecord.UUID == currentContact.UUID)
+                                                        if (((hotListItemRefField.SelRecord as INode)?.GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField)?.SelRecord?.UUID == currentContact.UUID)
                                                         {
                                                             hotListItemRefField.Value = UclAstro25TrkHotList_ContactAlias_A00037_Lov.ID_UNASSIGNED.Key;
                                                             hotListCallIDRefField.Value = UclAstro25TrkHotList_CallID_a00038_Lov.ID_UNASSIGNED.Key;
@@ -421,7 +425,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                                             {
                                                 IRefField hotListItemRefField = (c as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingHotItem_UclT2TrkHotList_ContactAlias_A00040_Field.ID) as IRefField;
                                                 IRefField hotListCallIDRefField = (c as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingHotItem_UclT2TrkHotList_CallID_A00041_Field.ID) as IRefField;
-                                                if (((hotListItemRefField.SelRecord as INode).GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField).SelRecord.UUID == currentContact.UUID)
+                                                if (((hotListItemRefField.SelRecord as INode)?.GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField)?.SelRecord?.UUID == currentContact.UUID)
                                                 {
                                                     hotListItemRefField.Value = UclT2TrkHotList_ContactAlias_A00040_Lov.ID_UNASSIGNED.Key;
                                                     hotListCallIDRefField.Value = UclT2TrkHotList_CallID_A00041_Lov.ID_UNASSIGNED.Key;
@@ -1248,7 +1252,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
                 if (radioxRecord1 != null)
                 {
-                    IBoolField asK_required = (virtualRadioOptionsRecord as INodePath).GetField("RadWideGeneralASKRequired_A37152") as IBoolField;
+                    IBoolField asK_required = (radioxRecord1 as INodePath).GetField("RadWideGeneralASKRequired_A37152") as IBoolField;
                     if (asK_required != null)
                     {
                         is_ask_required = asK_required.Value;

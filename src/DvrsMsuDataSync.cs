@@ -328,7 +328,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						var emergencyRevertType = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralEmergencyRevertType_A41914") as IListField;
 						var revertZone = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralRevertZone_A41916") as IRefField;
 						var revertChannel = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralRevertChannel_A41917") as IRefField;
-						var emergencyTA_Tgid = ((INodePath)persField.SelRecord).GetField("TrkEmerProfGeneralTalkgroup_A8969") as IIntegerField;
+						var emergencyTA_Tgid = ((INodePath)trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord)?.GetField("TrkEmerProfGeneralTalkgroup_A8969") as IIntegerField;
 						// With no emergency profile, all three emergency fields stay "N/A".
 						if (trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord != null)
 						{
@@ -555,7 +555,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 				{
 					isUHF1TxFrequency = true;
 				}
-				else if (ConstraintUtility.IsUHF2RxFrequency(txFrequency, radWideRadioOption) && ConstraintUtility.IsUHF2Supported(null, radioOptionRecord))
+				else if (ConstraintUtility.IsUHF2TxFrequency(txFrequency, radWideRadioOption) && ConstraintUtility.IsUHF2Supported(null, radioOptionRecord))
 				{
 					isUHF2TxFrequency = true;
 				}

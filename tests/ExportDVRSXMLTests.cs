@@ -32,7 +32,8 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
                     F("CnvPerConventionalChannelOptionsTxFrequency_A9414", txFrequency), F("CnvPerConventionalChannelOptionsASTROTalkgroupID_A9281", "astroTg1")))
                 + Set("ASTROTalkgroupList", Rec("astroTg1", F("AstTlkgrpLstTalkgroupListTalkgroupID_A9282", 100)))
                 + Set("DVRSProfile", Rec("dvrs1", F("DVRSProfGeneralOutSysRepLocalMode_A41804", "true")))
-                + Set("ASTRO25TrunkingPersonality", Rec("trkPer1", F("TrkPerFeaturesDVRSProf_A41796", "dvrs1"), F("TrkPerGeneralSystem_A9237", "system1")))
+                + Set("ASTRO25TrunkingPersonality", Rec("trkPer1", F("TrkPerFeaturesDVRSProf_A41796", "dvrs1"), F("TrkPerGeneralSystem_A9237", "system1"), F("TrkPerLabtoolTrunkingEmergencyProfileCompositeItemID_A19980", "emer1")))
+                + Set("TrunkingEmergencyProfile", Rec("emer1", F("TrkEmerProfGeneralEmergencyTalkback_A9268", "ID_REVERT"), F("TrkEmerProfGeneralTalkgroup_A8969", 4661)))
                 + Set("TalkgroupList", Rec("tgList1", F("TrkPerTalkgroup_42163", "tg1")))
                 + Set("Talkgroup", Rec("tg1", F("TrkPerTalkgroupTalkgroup_A9274", 4660)))
                 + Set("ASTRO25TrunkingSystem", Rec("system1", F("TrkSysFixedNetworkEquipment_42165", "fne1")))
@@ -64,8 +65,8 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
             Assert.Equal(new[] { "North", "1" }, new[] { sections[1]["Zone Name"], sections[1]["Zone Number"] });
             Assert.Equal(new[] { "1", "Conventional", "0064", "VHF", "True" },
                 new[] { "Channel Number", "Channel Type", "Talkgroup ID", "Frequency Band", "Outbound System Repeat in Local Mode" }.Select(n => sections[2][n]));
-            Assert.Equal(new[] { "2", "Trunked", "ASTRO 25", "0000FF", "1234", "800", "True" },
-                new[] { "Channel Number", "Channel Type", "System Info\\Protocol Type", "Default RCM ID", "Talkgroup ID", "Frequency Band", "Outbound System Repeat in Local Mode" }.Select(n => sections[3][n]));
+            Assert.Equal(new[] { "2", "Trunked", "ASTRO 25", "0000FF", "1234", "1235", "800", "True" },
+                new[] { "Channel Number", "Channel Type", "System Info\\Protocol Type", "Default RCM ID", "Talkgroup ID", "Emergency Talkback Revert\\Talkgroup ID", "Frequency Band", "Outbound System Repeat in Local Mode" }.Select(n => sections[3][n]));
             Assert.Equal("en", xml.SelectSingleNode("//Language").InnerText);
 
             XmlNode hash = xml.SelectSingleNode("//Field[@Name='DVRS Field Hash']");

@@ -21,7 +21,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
             Set("Contact",
                 Rec("alice", F("UclGen_ContactAlias_A00009", "Alice"), Set("ASTRO25TrunkingIDList", CustomizedCallID("100"))),
                 Rec("bob", F("UclGen_ContactAlias_A00009", "Bob"), Set("ASTRO25TrunkingIDList", CustomizedCallID("200"))))
-            + Set("UnifiedCallList", Rec(null, Set("UnifiedCallListItem", Rec(null, F("UclContactAlias_A00001", "alice")), Rec(null, F("UclContactAlias_A00001", "bob")))));
+            + Set("UnifiedCallList", Rec(null, Set("UnifiedCallListItem", Rec(null, F("UclContactAlias_A00001", "alice")), Rec("bobItem", F("UclContactAlias_A00001", "bob")))));
 
         private static string[] CallIDs(IRecord contact)
         {
@@ -46,6 +46,18 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
             Assert.Equal("5", Value(carolID, "UclAstro25Trk_CustomizedHomeSystemID_A00016"));
             IRecSet items = doc.Root.GetRecSetOfTopLevel("UnifiedCallList")[0].GetRecSetFromSelf("UnifiedCallListItem");
             Assert.Equal(new[] { "alice", contacts[1].UUID }, items.Select(i => Value(i, "UclContactAlias_A00001")));
+        }
+
+        [Fact]
+        public void PruningPassesUnassignedHotListItems()
+        {
+            IBLDocument doc = Load(Contacts + Set("ASTRO25TrunkingHotList", Rec(null, Set("ASTRO25TrunkingHotItem", Rec(null), Rec(null, F("UclAstro25TrkHotList_ContactAlias_A00037", "bobItem"))))));
+
+            Operations.ImportFromConsole(doc, ProductFamily.ASTROAPX, new NameValueCollection() { { "Alice", "100" } }, true, "5", "7", true, false, "<Customized>", "7", "5", out string message);
+
+            Assert.Equal("0 contact(s) added.\n1 contact(s) deleted.\n0 contact(s) updated.", message);
+            Assert.Equal("Alice", Value(doc.Root.GetRecSetOfTopLevel("Contact").Single(), "UclGen_ContactAlias_A00009"));
+            Assert.Equal(new[] { "ID_UNASSIGNED" }, doc.Root.GetRecSetOfTopLevel("ASTRO25TrunkingHotList")[0].GetRecSetFromSelf("ASTRO25TrunkingHotItem").Select(i => Value(i, "UclAstro25TrkHotList_ContactAlias_A00037")));
         }
 
         [Fact]

@@ -36,11 +36,12 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
             return Identity(Portable, flashcode)
                 + Set("ASTRO25TrunkingSystem",
                     Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "Metro"), F("TrkSysFixedNetworkEquipment_42165", "fne1")),
-                    Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "State"), F("TrkSysFixedNetworkEquipment_42165", "fne2")))
+                    Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "State"), F("TrkSysFixedNetworkEquipment_42165", "fne2")),
+                    Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "Spare")))
                 + Set("ASTRO25FixedNetworkEquipment",
                     Rec("fne1", F("TrkSysGeneralSystemID_A9239", 291), F("TrkSysGeneralHomeWACNID_A8205", 4660)),
                     Rec("fne2", F("TrkSysGeneralSystemID_A9239", 2), F("TrkSysGeneralHomeWACNID_A8205", 5)))
-                + Set("CommonTypeIITrunkingSystem", Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "Legacy"), F("TrkSysFixedNetworkEquipment_42165", "t2")))
+                + Set("CommonTypeIITrunkingSystem", Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "Legacy"), F("TrkSysFixedNetworkEquipment_42165", "t2")), Rec(null, F("TrkSysGeneralKeyofTrunkingSystem_A12658", "Old")))
                 + Set("CommonTypeIIFixedNetworkEquipment", Rec("t2", F("TrkSysGeneralSystemID_A9239", 33)));
         }
 
@@ -54,7 +55,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
 
             Assert.True(isTypeII);
             Assert.True(isAstro25);
-            Assert.Equal(new[] { "Metro 291 4660 1 1", "State 2 5 1 1", "Legacy 33 0 1 2" },
+            Assert.Equal(new[] { "Metro 291 4660 1 1", "State 2 5 1 1", "Spare 0 0 1 1", "Legacy 33 0 1 2", "Old 0 0 1 2" },
                 systems.Select(s => string.Join(" ", s.SystemName, s.SystemId, s.HomeWacnId, s.SystemType, s.SystemSubType)));
 
             Operations.GetTrunkingSystemInfo(Load(TrunkingSystems("20")), ref isTypeII, ref isAstro25);

@@ -26,11 +26,12 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations.Tests
         [Fact]
         public void FNESetInConfigurationModeNeedsIDOneWithoutAKey()
         {
-            IRecSet fnes = Load(Set("VirtualRadioOptions", Rec(null, F("RadInfoLabtoolQA01648ASKEnable_A37150", "true"), F("RadWideGeneralASKRequired_A37152", "true"))))
+            IRecSet fnes = Load(Set("Radios", Rec(null, F("RadWideGeneralASKRequired_A37152", "true"))) + Set("VirtualRadioOptions", Rec(null, F("RadInfoLabtoolQA01648ASKEnable_A37150", "true"))))
                 .Root.GetRecSetOfTopLevel("ASTRO25FixedNetworkEquipment");
 
             Assert.True(Operations.CanAddFNESetInConfigurationModeWithInputData(fnes, 0, 1, 9, true));
             Assert.False(Operations.CanAddFNESetInConfigurationModeWithInputData(fnes, 1, 1, 9, true));
+            Assert.False(Operations.CanAddFNESetInConfigurationModeWithInputData(Load(Set("VirtualRadioOptions")).Root.GetRecSetOfTopLevel("ASTRO25FixedNetworkEquipment"), 0, 5, 9, true));
         }
 
         private static KeyValuePair<APXRadio, Codeplug> WriteJob(int optionID, params APXRadioSystem[] systems)
