@@ -31,9 +31,9 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         static private readonly string OptionXE = "QA02006";
 
         /// <summary>
-        /// The option package of motocycle, APX G138 
+        /// The option package of motorcycle, APX G138 
         /// </summary>
-        static private readonly string OptionMotocycle = "G138";
+        static private readonly string OptionMotorcycle = "G138";
 
         /// <summary>
         /// The option package of LI radio, APX QA02751 
@@ -75,7 +75,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         /// </summary>
         static private readonly string OptionP25CommonAir = "QA03768";
 
-        private IRecord deferedNodeToDelete = null;
+        private IRecord deferredNodeToDelete = null;
 
         private int NumOfContactAdded = 0;
         private int NumOfContactDeleted = 0;
@@ -117,7 +117,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         }
 
         /// <summary>
-        /// To caculate Extended feature.
+        /// To calculate extended features.
         /// </summary>
         /// <param name="doc"></param>
         /// <returns></returns>
@@ -267,8 +267,8 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     // This deletes the contact DeleteExtraCallIDs deferred, as soon as adding a
                     // new contact lifts the set above its minimum size. DeleteEmptyContact clears
                     // the deferred reference, so the delete happens at most once.
-                    if (ckDeleteExtra && deferedNodeToDelete != null && contactRecset.Count() - contactRecset.MinNum > 0)
-                        DeleteEmptyContact(contactRecset, deferedNodeToDelete);
+                    if (ckDeleteExtra && deferredNodeToDelete != null && contactRecset.Count() - contactRecset.MinNum > 0)
+                        DeleteEmptyContact(contactRecset, deferredNodeToDelete);
                 }
                 else
                 {
@@ -304,7 +304,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                             IRecSet currentTrkASTRO25RecSet = currentContact.GetChild(RadioFeatures.Consts.Contact_ASTRO25TrunkingIDList_A12361_GroupItem.Name) as IRecSet;
                             for (int i = 0; i < currentTrkASTRO25RecSet.Count(); i++)
                             {
-                                IIntegerField syetemIDField = null;
+                                IIntegerField systemIDField = null;
                                 IIntegerField wacnIDField = null;
                                 IRecord currentASTRO25Rec = currentTrkASTRO25RecSet[i];
                                 IRefField systemAliasRef = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
@@ -317,19 +317,19 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                                     IRefField fneRef = (systemAliasRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                                     if (fneRef.SelRecord != null)
                                     {
-                                        syetemIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                        systemIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                                         wacnIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                                     }
                                 }
                                 else
                                 {
-                                    syetemIDField = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                                    systemIDField = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
                                     wacnIDField = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                                 }
 
-                                if (syetemIDField != null)
+                                if (systemIDField != null)
                                 {
-                                    Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                                    Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                                     // IDs are compared as invariant decimal strings, so the caller
                                     // must pass SystemidDecValue and WacnidDecValue in plain
                                     // decimal form. For example, a stored value of 291 matches
@@ -395,7 +395,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                             IRecSet currentTypeIIRecSet = currentContact.GetChild(RadioFeatures.Consts.Contact_TypeIITrunkingIDList_A12365_GroupItem.Name) as IRecSet;
                             for (int i = 0; i < currentTypeIIRecSet.Count(); i++)
                             {
-                                IIntegerField syetemIDField = null;
+                                IIntegerField systemIDField = null;
                                 IRecord currentTypeIIRec = currentTypeIIRecSet[i];
                                 IRefField systemAliasRef = (currentTypeIIRec as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
 
@@ -404,17 +404,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                                     IRefField fneRef = (systemAliasRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                                     if (fneRef.SelRecord != null)
                                     {
-                                        syetemIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                        systemIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                                     }
                                 }
                                 else
                                 {
-                                    syetemIDField = (currentTypeIIRec as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                                    systemIDField = (currentTypeIIRec as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                                 }
 
-                                if (syetemIDField != null)
+                                if (systemIDField != null)
                                 {
-                                    Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                                    Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                                     if (convertInt64.ToString(CultureInfo.InvariantCulture) == SystemidDecValue)
                                     {
                                         foreach (IRecord hotList in doc.Root.GetRecSetOfTopLevel("TypeIITrunkingHotList"))
@@ -474,12 +474,12 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         if (isEmptyContact)
                         {
                             // The record set is already at its minimum size, so this contact
-                            // cannot be deleted yet. It is remembered in deferedNodeToDelete and
+                            // cannot be deleted yet. It is remembered in deferredNodeToDelete and
                             // the whole scan stops. UpdateCallList deletes it once an import has
                             // added a contact above the minimum.
                             if (contactRecSet.Count() - contactRecSet.MinNum == 0)
                             {
-                                deferedNodeToDelete = currentContact;
+                                deferredNodeToDelete = currentContact;
                                 // Returning here leaves any later contacts unscanned in this pass.
                                 return false;
                             }
@@ -665,7 +665,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             contactRecSet.DelRecord(node);
             NumOfContactDeleted++;
             // Any deferred deletion is cleared here, even when a different contact was deleted.
-            deferedNodeToDelete = null;
+            deferredNodeToDelete = null;
             return true;
         }
 
@@ -688,7 +688,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 // SystemidDecValue.
                 for (int i = 0; i <= trkAstroRecset.Count() - 1; i++)
                 {
-                    IIntegerField syetemIDField = null;
+                    IIntegerField systemIDField = null;
                     IIntegerField wacnIDField = null;
 
                     IRefField trkAstroAlias = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
@@ -697,19 +697,19 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         IRefField systemRef = (trkAstroAlias.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            syetemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                             wacnIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        syetemIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                        systemIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
                         wacnIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                     }
 
-                    if (syetemIDField != null)
+                    if (systemIDField != null)
                     {
-                        Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                        Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                         if (convertInt64.ToString(CultureInfo.InvariantCulture) == currentSystemId)
                         {
                             if (wacnIDField != null)
@@ -756,7 +756,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
                 for (int i = 0; i <= trkT2Recset.Count() - 1; i++)
                 {
-                    IIntegerField syetemIDField = null;
+                    IIntegerField systemIDField = null;
                     IRecord currentRecord = trkT2Recset[i];
 
                     IRefField trkT2Alias = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
@@ -765,17 +765,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         IRefField systemRef = (trkT2Alias.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            syetemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        syetemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                        systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                     }
 
-                    if (syetemIDField != null)
+                    if (systemIDField != null)
                     {
-                        Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                        Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                         if (convertInt64.ToString(CultureInfo.InvariantCulture) == SystemidDecValue)
                         {
                             IIntegerField callidField = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_IndividualID_A00019_Field.ID) as IIntegerField;
@@ -841,7 +841,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             {
                 for (int i = 0; i <= trkAstroRecset.Count() - 1; i++)
                 {
-                    IIntegerField syetemIDField = null;
+                    IIntegerField systemIDField = null;
                     IIntegerField wacnIDField = null;
 
                     IRefField trkAstroAlias = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
@@ -850,19 +850,19 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         IRefField systemRef = (trkAstroAlias.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            syetemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                             wacnIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        syetemIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                        systemIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
                         wacnIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                     }
 
-                    if (syetemIDField != null)
+                    if (systemIDField != null)
                     {
-                        Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                        Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                         if (convertInt64.ToString(CultureInfo.InvariantCulture) == currentSystemId)
                         {
                             if (wacnIDField != null)
@@ -926,7 +926,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     {
                         IRecord currentRecord = trkAstroRecset[index];
 
-                        IIntegerField syetemIDField = null;
+                        IIntegerField systemIDField = null;
                         IIntegerField wacnIDField = null;
 
                         IRefField trkAstroAlias = currentRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
@@ -935,19 +935,19 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                             IRefField systemRef = (trkAstroAlias.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                             if (systemRef.SelRecord != null)
                             {
-                                syetemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                                 wacnIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                             }
                         }
                         else
                         {
-                            syetemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                            systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
                             wacnIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                         }
 
-                        if (syetemIDField != null)
+                        if (systemIDField != null)
                         {
-                            Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                            Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                             // Non-matching trailing records are kept, because they belong to other
                             // systems. They still count toward numOfTrkAstroToBeDeleted, so fewer
                             // records than the count may be removed.
@@ -990,7 +990,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             {
                 for (int i = 0; i <= trkT2Recset.Count() - 1; i++)
                 {
-                    IIntegerField syetemIDField = null;
+                    IIntegerField systemIDField = null;
                     IRecord currentRecord = trkT2Recset[i];
 
                     IRefField trkT2Alias = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
@@ -999,17 +999,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         IRefField systemRef = (trkT2Alias.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            syetemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        syetemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                        systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                     }
 
-                    if (syetemIDField != null)
+                    if (systemIDField != null)
                     {
-                        Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                        Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                         if (convertInt64.ToString(CultureInfo.InvariantCulture) == currentSystemId)
                         {
                             IIntegerField callidField = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_IndividualID_A00019_Field.ID) as IIntegerField;
@@ -1056,7 +1056,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
                     for (int i = 0; i < numOfTrkTIIToBeDeleted; i++)
                     {
-                        IIntegerField syetemIDField = null;
+                        IIntegerField systemIDField = null;
                         IRecord currentRecord = trkT2Recset[index];
 
                         IRefField trkT2Alias = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
@@ -1065,17 +1065,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                             IRefField systemRef = (trkT2Alias.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                             if (systemRef.SelRecord != null)
                             {
-                                syetemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                             }
                         }
                         else
                         {
-                            syetemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                            systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                         }
 
-                        if (syetemIDField != null)
+                        if (systemIDField != null)
                         {
-                            Int64 convertInt64 = Convert.ToInt64(syetemIDField.Value);
+                            Int64 convertInt64 = Convert.ToInt64(systemIDField.Value);
                             if (convertInt64.ToString(CultureInfo.InvariantCulture) == SystemidDecValue)
                             {
                                 trkT2Recset.DelRecord(currentRecord);
@@ -1123,7 +1123,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         }
 
         /// <summary>
-        /// To determince common or type-II
+        /// To determine common or type-II
         /// </summary>
         /// <param name="doc"></param>
         /// <returns></returns>
@@ -1150,7 +1150,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         }
 
         /// <summary>
-        /// To determince whether ASTRO 25 is supported
+        /// To determine whether ASTRO 25 is supported
         /// </summary>
         /// <param name="doc"></param>
         /// <returns></returns>
@@ -1238,24 +1238,24 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 bool requiredInS1Configuration = false;
                 if (virtualRadioOptionsRecord != null)
                 {
-                    IBoolField labtoolProductionFMeatureASKLocked = (virtualRadioOptionsRecord as INodePath).GetField("RadInfoLabtoolQA01648ASKEnable_A37150") as IBoolField;
+                    IBoolField labtoolProductionFeatureASKLocked = (virtualRadioOptionsRecord as INodePath).GetField("RadInfoLabtoolQA01648ASKEnable_A37150") as IBoolField;
 
-                    if (labtoolProductionFMeatureASKLocked != null)
+                    if (labtoolProductionFeatureASKLocked != null)
                     {
-                        requiredInS1Configuration = labtoolProductionFMeatureASKLocked.Value;
+                        requiredInS1Configuration = labtoolProductionFeatureASKLocked.Value;
                     }
                 }
 
-                IRecord radioxRecord1 = (recSet as IRecSet).GetRadioIdentityModelOptionRecord("Radios");
+                IRecord radiosRecord = (recSet as IRecSet).GetRadioIdentityModelOptionRecord("Radios");
 
-                bool is_ask_required = false;
+                bool isASKRequired = false;
 
-                if (radioxRecord1 != null)
+                if (radiosRecord != null)
                 {
-                    IBoolField asK_required = (radioxRecord1 as INodePath).GetField("RadWideGeneralASKRequired_A37152") as IBoolField;
-                    if (asK_required != null)
+                    IBoolField askRequiredField = (radiosRecord as INodePath).GetField("RadWideGeneralASKRequired_A37152") as IBoolField;
+                    if (askRequiredField != null)
                     {
-                        is_ask_required = asK_required.Value;
+                        isASKRequired = askRequiredField.Value;
                     }
                 }
 
@@ -1263,7 +1263,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
                 // Keys are restricted to production keys when software keys are not allowed. They
                 // are also restricted when ASK is both required and locked by the labtool option.
-                if (allowSoftwareKey == false || (is_ask_required == true && requiredInS1Configuration == true))
+                if (allowSoftwareKey == false || (isASKRequired == true && requiredInS1Configuration == true))
                 {
                     restrictKeyProdAllowed = true;
                 }
@@ -1275,7 +1275,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         }
 
         /// <summary>
-        /// check ASK rule when shedule a write job
+        /// check ASK rule when scheduling a write job
         /// </summary>
         /// <param name="emRadioPair">emRadioPair</param>
         /// <param name="msg"></param>
@@ -1548,7 +1548,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
                 if (retVal)
                 {
-                    retVal = AllowMotoCycle(flashTable, srcModelNumber, srcFlashcode, tgtModelNumber, tgtPurchasedFlashcode);
+                    retVal = AllowMotorcycle(flashTable, srcModelNumber, srcFlashcode, tgtModelNumber, tgtPurchasedFlashcode);
                     if (!retVal)
                     {
                         errorCode = 2383;
@@ -1709,11 +1709,11 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             // model of the same family map to different band option codes.
             foreach (string bandName in System.Enum.GetNames(typeof(BandOptionHelper.BandName)))
             {
-                BandOptionHelper.BandName bandName2 = (BandOptionHelper.BandName)System.Enum.Parse(typeof(BandOptionHelper.BandName), bandName);
+                BandOptionHelper.BandName band = (BandOptionHelper.BandName)System.Enum.Parse(typeof(BandOptionHelper.BandName), bandName);
                 bool isPortable = RadioFeatures.Utility.UtilityMack.IsPortable(modelNumber);
 
-                bool primayEnabled = flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetPrimaryBandOption(bandName2, isPortable), flashCode, ref isExcludedCode);
-                bool secondaryEnabled = flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetSecondaryBandOption(bandName2, isPortable), flashCode, ref isExcludedCode);
+                bool primaryEnabled = flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetPrimaryBandOption(band, isPortable), flashCode, ref isExcludedCode);
+                bool secondaryEnabled = flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetSecondaryBandOption(band, isPortable), flashCode, ref isExcludedCode);
                 bool isSupported;
 
                 bool dualBandSupported = flashTable.IsOptionEnabledInFlashcode(BandOptionHelper.GetDualBandOption(isPortable), flashCode, ref isExcludedCode);
@@ -1722,18 +1722,18 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 // enables a band. Without it, only the primary counts.
                 if (dualBandSupported)
                 {
-                    isSupported = primayEnabled || secondaryEnabled;
+                    isSupported = primaryEnabled || secondaryEnabled;
                     if (isSupported)
                     {
-                        bandsList.Add(bandName2.ToString());
+                        bandsList.Add(band.ToString());
                     }
                 }
                 else
                 {
-                    isSupported = primayEnabled;
+                    isSupported = primaryEnabled;
                     if (isSupported)
                     {
-                        bandsList.Add(bandName2.ToString());
+                        bandsList.Add(band.ToString());
                     }
                 }
             }
@@ -1750,11 +1750,11 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 == flashTable.IsOptionEnabledInFlashcode(OptionXE, tgtPurchasedFlashcode, ref isExcludedCode);
         }
 
-        private bool AllowMotoCycle(FlashcodeTable flashTable, string srcModelNumber, string srcFlashcode, string tgtModelNumber, string targetPurchasedFlashcode)
+        private bool AllowMotorcycle(FlashcodeTable flashTable, string srcModelNumber, string srcFlashcode, string tgtModelNumber, string targetPurchasedFlashcode)
         {
             bool isExcludedCode = false;
-            return flashTable.IsOptionEnabledInFlashcode(OptionMotocycle, srcFlashcode, ref isExcludedCode) ==
-                flashTable.IsOptionEnabledInFlashcode(OptionMotocycle, targetPurchasedFlashcode, ref isExcludedCode);
+            return flashTable.IsOptionEnabledInFlashcode(OptionMotorcycle, srcFlashcode, ref isExcludedCode) ==
+                flashTable.IsOptionEnabledInFlashcode(OptionMotorcycle, targetPurchasedFlashcode, ref isExcludedCode);
         }
 
         private bool AllowLiRadio(FlashcodeTable flashTable, string sourceModelNumber, string sourceFlashcode, string targetModelNumber, string targetPurchasedFlashcode)
