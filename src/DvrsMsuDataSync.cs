@@ -119,15 +119,15 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
 			DvrsElementItem section = new DvrsElementItem("Section", "General", null);
 			child.Add(section);
-			var dispMenuLangSel = ((INodePath)(((INode)doc.Root.GetRecSetOfTopLevel("Language")[0]).GetChild("LanguageList") as IRecSet)[0]).GetField("DispMenuAdvancedLanguageSelection_A8386") as IListField;
-			section.Add(new DvrsElementItem("Field", "Radio Display Language", CovertDispMenuLanguage(dispMenuLangSel.Value)));
+			var dispMenuLangSel = (doc.Root.GetRecSetOfTopLevel("Language")[0].GetChild("LanguageList") as IRecSet)[0].GetField("DispMenuAdvancedLanguageSelection_A8386") as IListField;
+			section.Add(new DvrsElementItem("Field", "Radio Display Language", ConvertDispMenuLanguage(dispMenuLangSel.Value)));
 
-			var chBandSplit = ((INodePath)doc.Root.GetRecSetOfTopLevel("RadioWide")[0]).GetField("RadWideTransmitPowerLevelsBandSplitOverride_A41064") as IListField;
+			var chBandSplit = doc.Root.GetRecSetOfTopLevel("RadioWide")[0].GetField("RadWideTransmitPowerLevelsBandSplitOverride_A41064") as IListField;
 			string ovlpRegionBandPref = "N/A";
 			// When the band split override is tiered out the field is exported as "N/A".
 			if (!chBandSplit.TieredOut)
 			{
-				ovlpRegionBandPref = CovertTransmitPowerLevelsBandSplitOverride(chBandSplit.Value);
+				ovlpRegionBandPref = ConvertTransmitPowerLevelsBandSplitOverride(chBandSplit.Value);
 			}
 			section.Add(new DvrsElementItem("Field", "Overlap Region Band Preference", ovlpRegionBandPref));
 			// Placeholder filled in by Build with the hash of the whole export.
@@ -139,14 +139,14 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 				DvrsElementItem zoneNode = new DvrsElementItem("Node", "Zone Channel Assignment", null);
 				DvrsElementItem zoneSection = new DvrsElementItem("Section", "Zone", null);
 				zoneNode.Add(zoneSection);
-				zoneSection.Add(new DvrsElementItem("Field", "Zone Name", (((INodePath)zone).GetField("ZnChanCfgZoneZoneName_A9724") as IStrField).Value));
+				zoneSection.Add(new DvrsElementItem("Field", "Zone Name", (zone.GetField("ZnChanCfgZoneZoneName_A9724") as IStrField).Value));
 				// Record numbers are zero-based while the export is one-based, e.g. record 0 is
 				// exported as zone 1.
 				zoneSection.Add(new DvrsElementItem("Field", "Zone Number", (zone.RecNum + 1).ToString(CultureInfo.InvariantCulture)));
 
 				foreach (IRecord chan in (IRecSet)zone.GetChild("Channel"))
 				{
-					IListField chType = ((INodePath)chan).GetField("ZnChanCfgChannelsChannelType_A22241") as IListField;
+					IListField chType = chan.GetField("ZnChanCfgChannelsChannelType_A22241") as IListField;
 					IRefField persRef = null;
 					var isConventional = false;
 					if (chType.Value == ASTRO.RadioFeatures.Consts.ZnChanCfgChannelsChannelType_A22241_Lov.ID_TRK.Key)
@@ -164,17 +164,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						throw new Exception("unrecognized set name = " + chan.Name);
 					}
 
-					var persField = ((INodePath)chan).GetField("ZnChanCfgChannelsPersonality_A8698") as IRefField;
+					var persField = chan.GetField("ZnChanCfgChannelsPersonality_A8698") as IRefField;
 					if (isConventional)
 					{
-						persRef = ((INodePath)persField.SelRecord).GetField("CnvPerFeaturesDVRSProf_A41794") as IRefField;
+						persRef = persField.SelRecord.GetField("CnvPerFeaturesDVRSProf_A41794") as IRefField;
 						// Channels whose personality has no repeater profile are left out.
 						if (persRef.SelRecord == null)
 							continue;
 					}
 					else
 					{
-						persRef = ((INodePath)persField.SelRecord).GetField("TrkPerFeaturesDVRSProf_A41796") as IRefField;
+						persRef = persField.SelRecord.GetField("TrkPerFeaturesDVRSProf_A41796") as IRefField;
 						if (persRef.SelRecord == null)
 							continue;
 					}
@@ -186,33 +186,33 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 					DvrsElementItem chanSection = new DvrsElementItem("Section", "Channels", null);
 					zoneNode.Add(chanSection);
 
-					chanSection.Add(new DvrsElementItem("Field", "Channel Name", (((INodePath)chan).GetField("ZnChanCfgChannelsChannelName_A7659") as IStrField).Value));
+					chanSection.Add(new DvrsElementItem("Field", "Channel Name", (chan.GetField("ZnChanCfgChannelsChannelName_A7659") as IStrField).Value));
 					chanSection.Add(new DvrsElementItem("Field", "Channel Number", (chan.RecNum + 1).ToString(CultureInfo.InvariantCulture)));
-					chanSection.Add(new DvrsElementItem("Field", "Channel Type", CovertChannelType(isConventional ? "ID_CNV" : "ID_TRK")));
+					chanSection.Add(new DvrsElementItem("Field", "Channel Type", ConvertChannelType(isConventional ? "ID_CNV" : "ID_TRK")));
 
 					//it's a conventional channel
 					if (isConventional)
 					{
-						var rxVoiceSigType = ((INodePath)persField.SelRecord).GetField("CnvPerRxOptionsRxVoiceSignalType_A9044") as IListField;
-						var txVoiceSigType = ((INodePath)persField.SelRecord).GetField("CnvPerTxOptionsTxVoiceSignalType_A9574") as IListField;
-						chanSection.Add(new DvrsElementItem("Field", "Rx Voice / Signal Type", CovertRxVoiceSignalType(rxVoiceSigType.Value)));
-						chanSection.Add(new DvrsElementItem("Field", "Tx Voice / Signal Type", CovertTxVoiceSignalType(txVoiceSigType.Value)));
+						var rxVoiceSigType = persField.SelRecord.GetField("CnvPerRxOptionsRxVoiceSignalType_A9044") as IListField;
+						var txVoiceSigType = persField.SelRecord.GetField("CnvPerTxOptionsTxVoiceSignalType_A9574") as IListField;
+						chanSection.Add(new DvrsElementItem("Field", "Rx Voice / Signal Type", ConvertRxVoiceSignalType(rxVoiceSigType.Value)));
+						chanSection.Add(new DvrsElementItem("Field", "Tx Voice / Signal Type", ConvertTxVoiceSignalType(txVoiceSigType.Value)));
 
 						//look for signaling type setting
 						ovlpRegionBandPref = "N/A";
-						var signalingSignalType = ((INodePath)persField.SelRecord).GetField("CnvPerSignalingSignalingType_A9129") as IListField;
+						var signalingSignalType = persField.SelRecord.GetField("CnvPerSignalingSignalingType_A9129") as IListField;
 						// Signalling type only applies to non-ASTRO receive voice; ASTRO channels
 						// export "N/A".
 						if (rxVoiceSigType.Value != ASTRO.RadioFeatures.Consts.CnvPerRxOptionsRxVoiceSignalType_A9044_Lov.ID_ASTRO.Key)
 						{
-							ovlpRegionBandPref = CovertSignalingSignalingType(signalingSignalType.Value);
+							ovlpRegionBandPref = ConvertSignalingSignalingType(signalingSignalType.Value);
 						}
 						chanSection.Add(new DvrsElementItem("Field", "Non-ASTRO\\Signaling Type", ovlpRegionBandPref));
 
 						//used to store zone/channel number in emergency revert field
 						string revertZoneString = "N/A";
 						string revertChanString = "N/A";
-						var emergencyRevertType = ((INodePath)persField.SelRecord).GetField("CnvPerSignalingRevertType_A8953") as IListField;
+						var emergencyRevertType = persField.SelRecord.GetField("CnvPerSignalingRevertType_A8953") as IListField;
 						if (emergencyRevertType.Applicable)
 						{
 							var revertType = emergencyRevertType.ValueChoiceMap.FindCPValueByStringValue(emergencyRevertType.Value);
@@ -226,8 +226,8 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 							else if (emergencyRevertType.Value == ASTRO.RadioFeatures.Consts.CnvPerSignalingRevertType_A8953_Lov.ID_REVERTCHANNEL.Key)
 							{
 								//alt
-								var revertZoneField = ((INodePath)persField.SelRecord).GetField("CnvPerSignalingRevertZone_A13269") as IRefField;
-								var revertChannelField = ((INodePath)persField.SelRecord).GetField("CnvPerSignalingRevertChannel_A13267") as IRefField;
+								var revertZoneField = persField.SelRecord.GetField("CnvPerSignalingRevertZone_A13269") as IRefField;
+								var revertChannelField = persField.SelRecord.GetField("CnvPerSignalingRevertChannel_A13267") as IRefField;
 								revertZoneString = (revertZoneField.SelRecord.RecNum+1).ToString(CultureInfo.InvariantCulture);
 								revertChanString = (revertChannelField.SelRecord.RecNum+1).ToString(CultureInfo.InvariantCulture);
 							}
@@ -237,13 +237,13 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 					
 						//Talkgroup id
 						string tgId = "N/A";
-						var convChannel = ((INodePath)chan).GetField("ZnChanCfgChannelsConventionalChannelReference_A20560") as IRefField;
-						var astroTg = ((INodePath)convChannel.SelRecord).GetField("CnvPerConventionalChannelOptionsASTROTalkgroupID_A9281") as IRefField;
+						var convChannel = chan.GetField("ZnChanCfgChannelsConventionalChannelReference_A20560") as IRefField;
+						var astroTg = convChannel.SelRecord.GetField("CnvPerConventionalChannelOptionsASTROTalkgroupID_A9281") as IRefField;
 						// The talkgroup is written as four hex digits only when the field is in
 						// tier, applicable and set, e.g. 100 becomes "0064".
 						if (!astroTg.TieredOut && astroTg.Applicable && astroTg.SelRecord != null)
 						{
-							tgId = (((INodePath)astroTg.SelRecord).GetField("AstTlkgrpLstTalkgroupListTalkgroupID_A9282") as IIntegerField).Value.ToString("X4", CultureInfo.InvariantCulture);
+							tgId = (astroTg.SelRecord.GetField("AstTlkgrpLstTalkgroupListTalkgroupID_A9282") as IIntegerField).Value.ToString("X4", CultureInfo.InvariantCulture);
 						}
 						chanSection.Add(new DvrsElementItem("Field", "Talkgroup ID", tgId));
 
@@ -251,18 +251,18 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						if (codeplugMajorVersion >= 13)
 						{
 							//system repeat
-							var outboundSystemRepatInLocalMode = ((INodePath)persRef.SelRecord).GetField("DVRSProfGeneralOutSysRepLocalMode_A41804") as IBoolField;
-							chanSection.Add(new DvrsElementItem("Field", "Outbound System Repeat in Local Mode", outboundSystemRepatInLocalMode.Value.ToString()));
+							var outboundSystemRepeatInLocalMode = persRef.SelRecord.GetField("DVRSProfGeneralOutSysRepLocalMode_A41804") as IBoolField;
+							chanSection.Add(new DvrsElementItem("Field", "Outbound System Repeat in Local Mode", outboundSystemRepeatInLocalMode.Value.ToString()));
 						}
 
-						var msuSysPTTLocalMode = ((INodePath)persRef.SelRecord).GetField("DVRSProfGeneralMSUSysPTTInLocalMode_A41803") as IBoolField;
+						var msuSysPTTLocalMode = persRef.SelRecord.GetField("DVRSProfGeneralMSUSysPTTInLocalMode_A41803") as IBoolField;
 						chanSection.Add(new DvrsElementItem("Field", "MSU System PTT in Local Mode", msuSysPTTLocalMode.Value.ToString()));
 
 						//Frequency band
-						var receiveOnlyPer = ((INodePath)persField.SelRecord).GetField("CnvPerRxOptionsReceiveOnlyPersonality_A8916") as IBoolField;
+						var receiveOnlyPer = persField.SelRecord.GetField("CnvPerRxOptionsReceiveOnlyPersonality_A8916") as IBoolField;
 						ConstraintUtility.FrequencyBand band;
-						var rxFreqField = ((INodePath)convChannel.SelRecord).GetField("CnvPerConventionalChannelOptionsRxFrequency_A8911") as IDecimalField;
-						var txFreqField = ((INodePath)convChannel.SelRecord).GetField("CnvPerConventionalChannelOptionsTxFrequency_A9414") as IDecimalField;
+						var rxFreqField = convChannel.SelRecord.GetField("CnvPerConventionalChannelOptionsRxFrequency_A8911") as IDecimalField;
+						var txFreqField = convChannel.SelRecord.GetField("CnvPerConventionalChannelOptionsTxFrequency_A9414") as IDecimalField;
 						// A receive-only personality has no usable transmit frequency, so the band
 						// is judged on the receive frequency alone.
 						if (receiveOnlyPer.Value)
@@ -283,12 +283,12 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						else
 							throw new Exception("unrecognized protocal type = " + persField.CurReferSetType);
 
-						chanSection.Add(new DvrsElementItem("Field", "System Info\\Protocol Type", CovertProtocolType(protocolType)));
+						chanSection.Add(new DvrsElementItem("Field", "System Info\\Protocol Type", ConvertProtocolType(protocolType)));
 
 						//Default RCM ID
 						if (persField.CurReferSetType == "ASTRO25TrunkingPersonality")
 						{
-							var defaultRCMAddr = ((INodePath)(((INodePath)(((INodePath)persField.SelRecord).GetField("TrkPerGeneralSystem_A9237") as IRefField).SelRecord).GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord).GetField("TrkSysASTRO25DefaultRCMAddress_A7813") as IIntegerField;
+							var defaultRCMAddr = ((persField.SelRecord.GetField("TrkPerGeneralSystem_A9237") as IRefField).SelRecord.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord.GetField("TrkSysASTRO25DefaultRCMAddress_A7813") as IIntegerField;
 							// Exported as six hex digits, e.g. 255 becomes "0000FF".
 							chanSection.Add(new DvrsElementItem("Field", "Default RCM ID", defaultRCMAddr.Value.ToString("X6", CultureInfo.InvariantCulture)));
 						}
@@ -301,7 +301,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						ovlpRegionBandPref = "N/A";
 						if (persField.CurReferSetType == "ASTRO25TrunkingPersonality")
 						{
-							var voiceCapable = ((INodePath)(((INodePath)(((INodePath)persField.SelRecord).GetField("TrkPerGeneralSystem_A9237") as IRefField).SelRecord).GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord).GetField("TrkSysASTRO25F2VoiceCapable_A1395") as IBoolField;
+							var voiceCapable = ((persField.SelRecord.GetField("TrkPerGeneralSystem_A9237") as IRefField).SelRecord.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord.GetField("TrkSysASTRO25F2VoiceCapable_A1395") as IBoolField;
 							if (!voiceCapable.TieredOut && voiceCapable.Applicable)
 							{
 								ovlpRegionBandPref = voiceCapable.Value.ToString();
@@ -313,7 +313,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						ovlpRegionBandPref = "N/A";
 						if (persField.CurReferSetType == "ASTRO25TrunkingPersonality")
 						{
-							var p2VoiceCapable = ((INodePath)(((INodePath)(((INodePath)persField.SelRecord).GetField("TrkPerGeneralSystem_A9237") as IRefField).SelRecord).GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord).GetField("TrkSysASTRO25Phase2VoiceCapable_A37972") as IBoolField;
+							var p2VoiceCapable = ((persField.SelRecord.GetField("TrkPerGeneralSystem_A9237") as IRefField).SelRecord.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord.GetField("TrkSysASTRO25Phase2VoiceCapable_A37972") as IBoolField;
 							if (p2VoiceCapable.Applicable)
 							{
 								ovlpRegionBandPref = p2VoiceCapable.Value.ToString();
@@ -321,22 +321,22 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 						}
 						chanSection.Add(new DvrsElementItem("Field", "Phase 2 Voice Capable", ovlpRegionBandPref));
 
-						string emertgencyTalkbackTgId = "N/A";
+						string emergencyTalkbackTgId = "N/A";
 						string emergencyRevertZone = "N/A";
 						string emergencyRevertChan = "N/A";
-						var trkLabtoolTrunkingEmergencyProfileCompositeID = ((INodePath)persField.SelRecord).GetField("TrkPerLabtoolTrunkingEmergencyProfileCompositeItemID_A19980") as IRefField;
-						var emergencyRevertType = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralEmergencyRevertType_A41914") as IListField;
-						var revertZone = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralRevertZone_A41916") as IRefField;
-						var revertChannel = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralRevertChannel_A41917") as IRefField;
-						var emergencyTA_Tgid = ((INodePath)trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord)?.GetField("TrkEmerProfGeneralTalkgroup_A8969") as IIntegerField;
+						var trkLabtoolTrunkingEmergencyProfileCompositeID = persField.SelRecord.GetField("TrkPerLabtoolTrunkingEmergencyProfileCompositeItemID_A19980") as IRefField;
+						var emergencyRevertType = persField.SelRecord.GetField("TrkPerGeneralEmergencyRevertType_A41914") as IListField;
+						var revertZone = persField.SelRecord.GetField("TrkPerGeneralRevertZone_A41916") as IRefField;
+						var revertChannel = persField.SelRecord.GetField("TrkPerGeneralRevertChannel_A41917") as IRefField;
+						var emergencyTA_Tgid = trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord?.GetField("TrkEmerProfGeneralTalkgroup_A8969") as IIntegerField;
 						// With no emergency profile, all three emergency fields stay "N/A".
 						if (trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord != null)
 						{
-							var emergencyTalkback = ((INodePath)trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord).GetField("TrkEmerProfGeneralEmergencyTalkback_A9268") as IListField;
+							var emergencyTalkback = trkLabtoolTrunkingEmergencyProfileCompositeID.SelRecord.GetField("TrkEmerProfGeneralEmergencyTalkback_A9268") as IListField;
 							// Tactical talkback is exported as talkgroup "0".
 							if (emergencyTalkback.Value == ASTRO.RadioFeatures.Consts.TrkEmerProfGeneralEmergencyTalkback_A9268_Lov.ID_TACTICAL.Key)
 							{
-								emertgencyTalkbackTgId = "0";
+								emergencyTalkbackTgId = "0";
 							}
 							else if (emergencyTalkback.Value == ASTRO.RadioFeatures.Consts.TrkEmerProfGeneralEmergencyTalkback_A9268_Lov.ID_REVERT.Key)
 							{
@@ -346,7 +346,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 								if (emergencyRevertType.Applicable && emergencyRevertType.Value == ASTRO.RadioFeatures.Consts.TrkPerGeneralEmergencyRevertType_A41914_Lov.ID_SYSTEMREVERT.Key)
 								{
 									//System Revert
-									emertgencyTalkbackTgId = "0";
+									emergencyTalkbackTgId = "0";
 									// Zone and channel are written only when both are set, so the
 									// pair is never half filled.
 									if (revertZone.SelRecord != null
@@ -359,47 +359,47 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 								else
 								{
 									//TA
-									emertgencyTalkbackTgId = emergencyTA_Tgid.Value.ToString("X4", CultureInfo.InvariantCulture);
+									emergencyTalkbackTgId = emergencyTA_Tgid.Value.ToString("X4", CultureInfo.InvariantCulture);
 								}
 							}
 						}
-						chanSection.Add(new DvrsElementItem("Field", "Emergency Talkback Revert\\Talkgroup ID", emertgencyTalkbackTgId));
+						chanSection.Add(new DvrsElementItem("Field", "Emergency Talkback Revert\\Talkgroup ID", emergencyTalkbackTgId));
 						chanSection.Add(new DvrsElementItem("Field", "Emergency System Revert\\Revert Zone", emergencyRevertZone));
 						chanSection.Add(new DvrsElementItem("Field", "Emergency System Revert\\Revert Channel", emergencyRevertChan));
 
 						//Talkgroup id
 						string talkGroupId = "";
-						var talkGroup = ((INodePath)chan).GetField("ZnChanCfgChannelsTalkgroup_A9276") as IRefField;
+						var talkGroup = chan.GetField("ZnChanCfgChannelsTalkgroup_A9276") as IRefField;
 						if (talkGroup.SelRecord != null)
 						{
-							var talkGroupRef = ((INodePath)talkGroup.SelRecord).GetField("TrkPerTalkgroup_42163") as IRefField;
+							var talkGroupRef = talkGroup.SelRecord.GetField("TrkPerTalkgroup_42163") as IRefField;
 							if (talkGroupRef.SelRecord != null)
-								talkGroupId = (((INodePath)talkGroupRef.SelRecord).GetField("TrkPerTalkgroupTalkgroup_A9274") as IIntegerField).Value.ToString("X4", CultureInfo.InvariantCulture);
+								talkGroupId = (talkGroupRef.SelRecord.GetField("TrkPerTalkgroupTalkgroup_A9274") as IIntegerField).Value.ToString("X4", CultureInfo.InvariantCulture);
 							else
-								talkGroupId = CovertTalkgroup(talkGroup.Value);
+								talkGroupId = ConvertTalkgroup(talkGroup.Value);
 						}
 						else
 						{
-							talkGroupId = CovertTalkgroup(talkGroup.Value);
+							talkGroupId = ConvertTalkgroup(talkGroup.Value);
 						}
 
 						chanSection.Add(new DvrsElementItem("Field", "Talkgroup ID", talkGroupId));
 
-						var msuSysPTTLocalMode = ((INodePath)persRef.SelRecord).GetField("DVRSProfGeneralMSUSysPTTInLocalMode_A41803") as IBoolField;
+						var msuSysPTTLocalMode = persRef.SelRecord.GetField("DVRSProfGeneralMSUSysPTTInLocalMode_A41803") as IBoolField;
 						if (codeplugMajorVersion >= 13)
 						{
 							//system repeat
-							var outboundSystemRepatInLocalMode = ((INodePath)persRef.SelRecord).GetField("DVRSProfGeneralOutSysRepLocalMode_A41804") as IBoolField;
-							chanSection.Add(new DvrsElementItem("Field", "Outbound System Repeat in Local Mode", outboundSystemRepatInLocalMode.Value.ToString()));
+							var outboundSystemRepeatInLocalMode = persRef.SelRecord.GetField("DVRSProfGeneralOutSysRepLocalMode_A41804") as IBoolField;
+							chanSection.Add(new DvrsElementItem("Field", "Outbound System Repeat in Local Mode", outboundSystemRepeatInLocalMode.Value.ToString()));
 						}
 						chanSection.Add(new DvrsElementItem("Field", "MSU System PTT in Local Mode", msuSysPTTLocalMode.Value.ToString()));
 
 						//Frequency band
 						IRefField systemRef = null;
 						if (persField.CurReferSetType == "ASTRO25TrunkingPersonality")
-							systemRef = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralSystem_A9237") as IRefField;
+							systemRef = persField.SelRecord.GetField("TrkPerGeneralSystem_A9237") as IRefField;
 						else
-							systemRef = ((INodePath)persField.SelRecord).GetField("TrkPerGeneralSystem_A9237") as IRefField;
+							systemRef = persField.SelRecord.GetField("TrkPerGeneralSystem_A9237") as IRefField;
 						ConstraintUtility.FrequencyBand band = GetTrkChannelBand(systemRef, doc);
 						chanSection.Add(new DvrsElementItem("Field", "Frequency Band", FrequencyBandStr[(int)band]));
 					}
@@ -447,48 +447,48 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 		/// does not depend on the user interface language; an unknown identifier yields whatever
 		/// the resource manager returns for a missing key.
 		/// </summary>
-		private string CovertDispMenuLanguage(string resID)
+		private string ConvertDispMenuLanguage(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
 		}
 
-		private string CovertTransmitPowerLevelsBandSplitOverride(string resID)
+		private string ConvertTransmitPowerLevelsBandSplitOverride(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
 		}
 
-		private string CovertRxVoiceSignalType(string resID)
+		private string ConvertRxVoiceSignalType(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
 		}
 
-		private string CovertSignalingSignalingType(string resID)
+		private string ConvertSignalingSignalingType(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
 		}
-		private string CovertTxVoiceSignalType(string resID)
+		private string ConvertTxVoiceSignalType(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
 		}
 
-		private string CovertTalkgroup(string value)
+		private string ConvertTalkgroup(string value)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(value, culture);
 		}
 
-		private string CovertChannelType(string resID)
+		private string ConvertChannelType(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
 		}
 
-		private string CovertProtocolType(string resID)
+		private string ConvertProtocolType(string resID)
 		{
 			CultureInfo culture = new CultureInfo("en");
 			return RFResourceRepository.RFResources.ResourceManager.GetString(resID, culture);
@@ -651,10 +651,10 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 			{
 				if (refSystem.SelRecord != null)
 				{
-					IRefField trk2System = ((INodePath)refSystem.SelRecord).GetField("TrkSysFixedNetworkEquipment_42165") as IRefField;
+					IRefField trk2System = refSystem.SelRecord.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField;
 					if (trk2System.SelRecord != null)
 					{
-						IListField field = ((INodePath)trk2System.SelRecord).GetField("TrkSysGeneralTypeIIFrequencyBand_A12491") as IListField;
+						IListField field = trk2System.SelRecord.GetField("TrkSysGeneralTypeIIFrequencyBand_A12491") as IListField;
 						if (field.Value == ASTRO.RadioFeatures.Consts.TrkSysGeneralTypeIIFrequencyBand_A12491_Lov.ID_P_700800MHZ.Key
 							&& ConstraintUtility.Is7800MHzSupported(null, radioOptionRecord))
 							band = ConstraintUtility.FrequencyBand.Band800;
@@ -675,7 +675,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 			}
 			else
 			{
-				IRecSet channelIds = ((INode)(((INodePath)refSystem.SelRecord).GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord).GetChild("ASTRO25FNEChannelID") as IRecSet;
+				IRecSet channelIds = (refSystem.SelRecord.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord.GetChild("ASTRO25FNEChannelID") as IRecSet;
 				bool UHF1_2Supported = ConstraintUtility.IsUHF1Supported(null, radioOptionRecord) && ConstraintUtility.IsUHF2Supported(null, radioOptionRecord);
 				// On radios with both UHF ranges, each enabled identifier is placed in one range
 				// using the band split override.
@@ -686,11 +686,11 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 					int countMultiBand = 0;
 					foreach (IRecord record in channelIds)
 					{
-						if ((((INodePath)record).GetField("TrkSysASTRO25ChannelIDIdentifierEnable_A8222") as IBoolField).Value)
+						if ((record.GetField("TrkSysASTRO25ChannelIDIdentifierEnable_A8222") as IBoolField).Value)
 						{
-							IListField field = ((INodePath)radWideRadioOption).GetField("RadWideTransmitPowerLevelsBandSplitOverride_A41064") as IListField;
-							decimal baseFrequency = (((INodePath)record).GetField("TrkSysASTRO25ChannelIDBaseFrequencyMHz_A7546") as IDecimalField).Value;
-							decimal spacing = (((INodePath)record).GetField("TrkSysASTRO25ChannelIDChannelSpacingkHz_A7660") as IDecimalField).Value;
+							IListField field = radWideRadioOption.GetField("RadWideTransmitPowerLevelsBandSplitOverride_A41064") as IListField;
+							decimal baseFrequency = (record.GetField("TrkSysASTRO25ChannelIDBaseFrequencyMHz_A7546") as IDecimalField).Value;
+							decimal spacing = (record.GetField("TrkSysASTRO25ChannelIDChannelSpacingkHz_A7660") as IDecimalField).Value;
 							if ((field.Value == ASTRO.RadioFeatures.Consts.RadWideTransmitPowerLevelsBandSplitOverride_A41064_Lov.ID_UHFR2.Key
 								&& ConstraintUtility.IsNextToUHF2RxFrequency(baseFrequency, spacing, radWideRadioOption)) || ConstraintUtility.IsNextToUHF2RxFrequencyWithoutUHF1(baseFrequency, spacing, radWideRadioOption))
 							{
@@ -729,10 +729,10 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 				int count900 = 0;
 				foreach (IRecord record in channelIds)
 				{
-					if ((((INodePath)record).GetField("TrkSysASTRO25ChannelIDIdentifierEnable_A8222") as IBoolField).Value)
+					if ((record.GetField("TrkSysASTRO25ChannelIDIdentifierEnable_A8222") as IBoolField).Value)
 					{
-						IDecimalField baseFrequency = ((INodePath)record).GetField("TrkSysASTRO25ChannelIDBaseFrequencyMHz_A7546") as IDecimalField;
-						IDecimalField spacing = ((INodePath)record).GetField("TrkSysASTRO25ChannelIDChannelSpacingkHz_A7660") as IDecimalField;
+						IDecimalField baseFrequency = record.GetField("TrkSysASTRO25ChannelIDBaseFrequencyMHz_A7546") as IDecimalField;
+						IDecimalField spacing = record.GetField("TrkSysASTRO25ChannelIDChannelSpacingkHz_A7660") as IDecimalField;
 						if (ConstraintUtility.IsNextToVHFRxFrequency(baseFrequency.Value, spacing.Value, radWideRadioOption)
 							&& ConstraintUtility.IsVHFSupported(radioOptionRecord, radioModelRecord, modelIdRecord))
 							countVHF = 1;
