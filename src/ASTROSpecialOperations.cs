@@ -108,10 +108,8 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
             DvrsMsuDataSync dvrsXMLCreator = new DvrsMsuDataSync();
 
-            // The document must be built before the hash and XML are read.
+            // The document must be built before its XML is read.
             dvrsXMLCreator.Build(doc);
-
-            uint hashCode = dvrsXMLCreator.HashCode;
 
             return dvrsXMLCreator.ConvertXmlToString();
         }
@@ -161,10 +159,8 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         {
             // Both flags are computed from the radio's model number and flashcode and returned
             // through ref, so the caller does not decode the options a second time.
-            bool type = IsTypeII(doc);
-            bool astro = IsAstro25(doc);
-            isTypeII = type;
-            isAstro25 = astro;
+            isTypeII = IsTypeII(doc);
+            isAstro25 = IsAstro25(doc);
             IList<APXSystemInfoSummary> ret = new List<APXSystemInfoSummary>();
             IIntegerField systemIdField = null;
             IIntegerField wacnIdField = null;
@@ -238,7 +234,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 uclRecset.AppendRecordWiChildSet();
             }
 
-            IRecSet uclItemRecset = (uclRecset[0] as INodePath).GetRecSetByAbsOrRelPath("UnifiedCallListItem");
+            IRecSet uclItemRecset = uclRecset[0].GetRecSetByAbsOrRelPath("UnifiedCallListItem");
             IRecSet contactRecset = doc.Root.GetRecSetOfTopLevel("Contact");
 
             // Extra contacts are pruned before anything is added, so that freed slots can hold the
@@ -293,7 +289,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 try
                 {
                     string[] contactAliasKeyList = collection.AllKeys;
-                    IStrField currentContactAliasName = (currentContact as INodePath).GetField(RadioFeatures.Consts.Contact_UclGen_ContactAlias_A00009_Field.ID) as IStrField;
+                    IStrField currentContactAliasName = currentContact.GetField(RadioFeatures.Consts.Contact_UclGen_ContactAlias_A00009_Field.ID) as IStrField;
                     // Only contacts whose alias is not a key in the imported collection are
                     // pruned. Contacts that are named in the console list are left for
                     // UpdateContactID.
@@ -307,24 +303,24 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                                 IIntegerField systemIDField = null;
                                 IIntegerField wacnIDField = null;
                                 IRecord currentASTRO25Rec = currentTrkASTRO25RecSet[i];
-                                IRefField systemAliasRef = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
+                                IRefField systemAliasRef = currentASTRO25Rec.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
                                 // A call ID whose system alias points to a trunking system takes
                                 // its system and WACN IDs from that system's FNE record. An
                                 // unassigned alias means the IDs were typed in as customized
                                 // fields on the call ID itself.
                                 if (systemAliasRef.SelRecord != null)
                                 {
-                                    IRefField fneRef = (systemAliasRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                                    IRefField fneRef = systemAliasRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                                     if (fneRef.SelRecord != null)
                                     {
-                                        systemIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
-                                        wacnIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
+                                        systemIDField = fneRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                        wacnIDField = fneRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                                     }
                                 }
                                 else
                                 {
-                                    systemIDField = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
-                                    wacnIDField = (currentASTRO25Rec as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
+                                    systemIDField = currentASTRO25Rec.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                                    wacnIDField = currentASTRO25Rec.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                                 }
 
                                 if (systemIDField != null)
@@ -346,14 +342,14 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                                                     IRecSet hotListItemRecSet = hotList.GetRecSetFromSelf(RadioFeatures.Consts.ASTRO25TrunkingHotList_ASTRO25TrunkingHotItem_A00035_GroupItem.Name);
                                                     List<IRecord> hotListItemRecords = hotListItemRecSet.Where(c =>
                                                     {
-                                                        IRefField hotListItemRefField = (c as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingHotItem_UclAstro25TrkHotList_ContactAlias_A00037_Field.ID) as IRefField;
-                                                        IRefField hotListCallIDRefField = (c as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingHotItem_UclAstro25TrkHotList_CallID_a00038_Field.ID) as IRefField;
+                                                        IRefField hotListItemRefField = c.GetField(RadioFeatures.Consts.ASTRO25TrunkingHotItem_UclAstro25TrkHotList_ContactAlias_A00037_Field.ID) as IRefField;
+                                                        IRefField hotListCallIDRefField = c.GetField(RadioFeatures.Consts.ASTRO25TrunkingHotItem_UclAstro25TrkHotList_CallID_a00038_Field.ID) as IRefField;
                                                         // Before removing a call ID, every hot-list item
                                                         // that points to this contact through the unified
                                                         // call list is reset to unassigned. Without this,
                                                         // hot-list items would keep references to a contact
                                                         // that may be deleted below.
-                                                        if (((hotListItemRefField.SelRecord as INode)?.GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField)?.SelRecord?.UUID == currentContact.UUID)
+                                                        if ((hotListItemRefField.SelRecord?.GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField)?.SelRecord?.UUID == currentContact.UUID)
                                                         {
                                                             hotListItemRefField.Value = UclAstro25TrkHotList_ContactAlias_A00037_Lov.ID_UNASSIGNED.Key;
                                                             hotListCallIDRefField.Value = UclAstro25TrkHotList_CallID_a00038_Lov.ID_UNASSIGNED.Key;
@@ -397,19 +393,19 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                             {
                                 IIntegerField systemIDField = null;
                                 IRecord currentTypeIIRec = currentTypeIIRecSet[i];
-                                IRefField systemAliasRef = (currentTypeIIRec as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
+                                IRefField systemAliasRef = currentTypeIIRec.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
 
                                 if (systemAliasRef.SelRecord != null)
                                 {
-                                    IRefField fneRef = (systemAliasRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                                    IRefField fneRef = systemAliasRef.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                                     if (fneRef.SelRecord != null)
                                     {
-                                        systemIDField = (fneRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                        systemIDField = fneRef.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                                     }
                                 }
                                 else
                                 {
-                                    systemIDField = (currentTypeIIRec as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                                    systemIDField = currentTypeIIRec.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                                 }
 
                                 if (systemIDField != null)
@@ -423,9 +419,9 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
  
                                             List<IRecord> hotListItemRecords = hotListItemRecSet.Where(c =>
                                             {
-                                                IRefField hotListItemRefField = (c as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingHotItem_UclT2TrkHotList_ContactAlias_A00040_Field.ID) as IRefField;
-                                                IRefField hotListCallIDRefField = (c as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingHotItem_UclT2TrkHotList_CallID_A00041_Field.ID) as IRefField;
-                                                if (((hotListItemRefField.SelRecord as INode)?.GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField)?.SelRecord?.UUID == currentContact.UUID)
+                                                IRefField hotListItemRefField = c.GetField(RadioFeatures.Consts.TypeIITrunkingHotItem_UclT2TrkHotList_ContactAlias_A00040_Field.ID) as IRefField;
+                                                IRefField hotListCallIDRefField = c.GetField(RadioFeatures.Consts.TypeIITrunkingHotItem_UclT2TrkHotList_CallID_A00041_Field.ID) as IRefField;
+                                                if ((hotListItemRefField.SelRecord?.GetChild(RadioFeatures.Consts.UnifiedCallList_UclContactAlias_A00001_Field.ID) as IRefField)?.SelRecord?.UUID == currentContact.UUID)
                                                 {
                                                     hotListItemRefField.Value = UclT2TrkHotList_ContactAlias_A00040_Lov.ID_UNASSIGNED.Key;
                                                     hotListCallIDRefField.Value = UclT2TrkHotList_CallID_A00041_Lov.ID_UNASSIGNED.Key;
@@ -564,21 +560,21 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 // name must match a trunking system's key name.
                 if (nameSelection != "<Customized>")
                 {
-                    IRefField trunkAlias = (newCall as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
+                    IRefField trunkAlias = newCall.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
                     var trunkrecord = doc.Root.GetRecSetOfTopLevel("ASTRO25TrunkingSystem").FirstOrDefault(r => (r.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysGeneralKeyofTrunkingSystem_A12658_Field.ID) as IStrField).Value == nameSelection);
                     trunkAlias.Value = trunkrecord.UUID;
                 }
                 else
                 {
-                    IRefField trunkAlias = (newCall as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
+                    IRefField trunkAlias = newCall.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
                     // PrependKeys[1] is used as the unassigned or custom entry of the alias list,
                     // so the later lookups treat this call ID as carrying customized IDs.
                     trunkAlias.Value = trunkAlias.PrependKeys[1] as string;
-                    (((newCall as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField) as IField).SetFieldValue(WacnidDecValue);
-                    (((newCall as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField) as IField).SetFieldValue(SystemidDecValue);
+                    (newCall.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField).SetFieldValue(WacnidDecValue);
+                    (newCall.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField).SetFieldValue(SystemidDecValue);
                 }
 
-                (((newCall as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_IndividualID_A00013_Field.ID) as IIntegerField) as IField).SetFieldValue(id);
+                (newCall.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_IndividualID_A00013_Field.ID) as IIntegerField).SetFieldValue(id);
             }
         }
 
@@ -605,7 +601,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                 IList<KeyValuePair<string, object>> parms = new List<KeyValuePair<string, object>>();
                 parms.Add(new KeyValuePair<string, object>(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_IndividualID_A00019_Field.ID, id));
                 var newCall = OperationFactory.Instance.AddOneRecordWithInputData(currentTrkTIICallid, parms);
-                IRefField trunkAlias = (newCall as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
+                IRefField trunkAlias = newCall.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
 
                 if (nameSelection != "<Customized>")
                 {
@@ -617,10 +613,10 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     // In customized mode Type II writes only a system ID. Type II call IDs have no
                     // WACN field.
                     trunkAlias.Value = trunkAlias.PrependKeys[1] as string;
-                    (((newCall as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField) as IField).SetFieldValue(SystemidDecValue);
+                    (newCall.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField).SetFieldValue(SystemidDecValue);
                 }
 
-                (((newCall as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_IndividualID_A00019_Field.ID) as IIntegerField) as IField).SetFieldValue(id);
+                (newCall.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_IndividualID_A00019_Field.ID) as IIntegerField).SetFieldValue(id);
             }
         }
 
@@ -655,10 +651,10 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             IRecSet uClRecSet = contactRecSet.GetRecSetOfTopLevel("UnifiedCallList");
             if (uClRecSet.Any())
             {
-                IRecSet uClListRecSet = (uClRecSet[0] as INodePath).GetRecSetByAbsOrRelPath("UnifiedCallListItem");
+                IRecSet uClListRecSet = uClRecSet[0].GetRecSetByAbsOrRelPath("UnifiedCallListItem");
                 foreach (IRefField refField in refFields)
                 {
-                    uClListRecSet.DelRecord((refField as INode).Parent as IRecord);
+                    uClListRecSet.DelRecord(refField.Parent as IRecord);
                 }
             }
 
@@ -694,17 +690,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     IRefField trkAstroAlias = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
                     if (trkAstroAlias.SelRecord != null)
                     {
-                        IRefField systemRef = (trkAstroAlias.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                        IRefField systemRef = trkAstroAlias.SelRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
-                            wacnIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
+                            systemIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            wacnIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        systemIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
-                        wacnIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
+                        systemIDField = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                        wacnIDField = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                     }
 
                     if (systemIDField != null)
@@ -762,15 +758,15 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     IRefField trkT2Alias = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
                     if (trkT2Alias.SelRecord != null)
                     {
-                        IRefField systemRef = (trkT2Alias.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                        IRefField systemRef = trkT2Alias.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            systemIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                        systemIDField = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                     }
 
                     if (systemIDField != null)
@@ -847,17 +843,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     IRefField trkAstroAlias = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
                     if (trkAstroAlias.SelRecord != null)
                     {
-                        IRefField systemRef = (trkAstroAlias.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                        IRefField systemRef = trkAstroAlias.SelRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
-                            wacnIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
+                            systemIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            wacnIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        systemIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
-                        wacnIDField = (trkAstroRecset[i] as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
+                        systemIDField = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                        wacnIDField = trkAstroRecset[i].GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                     }
 
                     if (systemIDField != null)
@@ -932,17 +928,17 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         IRefField trkAstroAlias = currentRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_SystemAlias_A00010_Field.ID) as IRefField;
                         if (trkAstroAlias.SelRecord != null)
                         {
-                            IRefField systemRef = (trkAstroAlias.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                            IRefField systemRef = trkAstroAlias.SelRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                             if (systemRef.SelRecord != null)
                             {
-                                systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
-                                wacnIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
+                                systemIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                wacnIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.ASTRO25FixedNetworkEquipment_TrkSysGeneralHomeWACNID_A8205_Field.ID) as IIntegerField;
                             }
                         }
                         else
                         {
-                            systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
-                            wacnIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
+                            systemIDField = currentRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedHomeSystemID_A00016_Field.ID) as IIntegerField;
+                            wacnIDField = currentRecord.GetField(RadioFeatures.Consts.ASTRO25TrunkingIDList_UclAstro25Trk_CustomizedWACNID_A00015_Field.ID) as IIntegerField;
                         }
 
                         if (systemIDField != null)
@@ -996,15 +992,15 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     IRefField trkT2Alias = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
                     if (trkT2Alias.SelRecord != null)
                     {
-                        IRefField systemRef = (trkT2Alias.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                        IRefField systemRef = trkT2Alias.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                         if (systemRef.SelRecord != null)
                         {
-                            systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                            systemIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                         }
                     }
                     else
                     {
-                        systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                        systemIDField = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                     }
 
                     if (systemIDField != null)
@@ -1062,15 +1058,15 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                         IRefField trkT2Alias = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_SystemAlias_A00017_Field.ID) as IRefField;
                         if (trkT2Alias.SelRecord != null)
                         {
-                            IRefField systemRef = (trkT2Alias.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
+                            IRefField systemRef = trkT2Alias.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIITrunkingSystem_TrkSysFixedNetworkEquipment_42165_Field.ID) as IRefField;
                             if (systemRef.SelRecord != null)
                             {
-                                systemIDField = (systemRef.SelRecord as INodePath).GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
+                                systemIDField = systemRef.SelRecord.GetField(RadioFeatures.Consts.CommonTypeIIFixedNetworkEquipment_TrkSysGeneralSystemID_A9239_Field.ID) as IIntegerField;
                             }
                         }
                         else
                         {
-                            systemIDField = (currentRecord as INodePath).GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
+                            systemIDField = currentRecord.GetField(RadioFeatures.Consts.TypeIITrunkingIDList_UclT2Trk_CustomizedSystemID_A00021_Field.ID) as IIntegerField;
                         }
 
                         if (systemIDField != null)
@@ -1231,14 +1227,14 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             {
                 KeyType idType = ((coverageType == TrkSysGeneralCoverageType_A7782_Lov.ID_INTRAWACNROAMING.Value)) ? KeyType.TrunkingWACN : KeyType.TrunkingSystem;
                 
-                IRecord virtualRadioOptionsRecord = (recSet as IRecSet).GetRadioIdentityModelOptionRecord("VirtualRadioOptions");
+                IRecord virtualRadioOptionsRecord = recSet.GetRadioIdentityModelOptionRecord("VirtualRadioOptions");
 
                 // Both the labtool ASK lock flag and the ASK-required flag default to false when
                 // the record or field is absent.
                 bool requiredInS1Configuration = false;
                 if (virtualRadioOptionsRecord != null)
                 {
-                    IBoolField labtoolProductionFeatureASKLocked = (virtualRadioOptionsRecord as INodePath).GetField("RadInfoLabtoolQA01648ASKEnable_A37150") as IBoolField;
+                    IBoolField labtoolProductionFeatureASKLocked = virtualRadioOptionsRecord.GetField("RadInfoLabtoolQA01648ASKEnable_A37150") as IBoolField;
 
                     if (labtoolProductionFeatureASKLocked != null)
                     {
@@ -1246,13 +1242,13 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
                     }
                 }
 
-                IRecord radiosRecord = (recSet as IRecSet).GetRadioIdentityModelOptionRecord("Radios");
+                IRecord radiosRecord = recSet.GetRadioIdentityModelOptionRecord("Radios");
 
                 bool isASKRequired = false;
 
                 if (radiosRecord != null)
                 {
-                    IBoolField askRequiredField = (radiosRecord as INodePath).GetField("RadWideGeneralASKRequired_A37152") as IBoolField;
+                    IBoolField askRequiredField = radiosRecord.GetField("RadWideGeneralASKRequired_A37152") as IBoolField;
                     if (askRequiredField != null)
                     {
                         isASKRequired = askRequiredField.Value;
@@ -1313,7 +1309,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
                 // A null radio-inhibit value counts as enabled. Only an explicit false turns the
                 // ASK-enabled bit off.
-                bool askenabledbit = (system.TrkSysFeaturesRadioInhibit_A8833 == false) ? false : true;
+                bool askenabledbit = system.TrkSysFeaturesRadioInhibit_A8833 != false;
 
                 if (CommonASK.SystemKeyHelper.CheckASKRuleWhenScheduleWriteJob(keyType, idValue, isLegacySoftwareKeyAllowed, systemKeyRequired, systemKeyEnabled, systemKeyLimited, codeplugversion, askenabledbit) == false)
                 {
@@ -1335,15 +1331,15 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
         /// <returns></returns>
         public bool CheckWhetherSystemKeyLoaded4SelectedRecord(IRecord record)
         {
-            if (record == null || (record as INode).Parent == null || (record as INode).Parent is IRecSet == false)
+            if (record == null || record.Parent == null || record.Parent is IRecSet == false)
             {
                 return true;
             }
 
             // Only records whose parent set is a trunking system or trunking personality need a
             // system key. Any other record, or a record with no parent set, passes at once.
-            if ((((record as INode).Parent as IRecSet) as INode).Name != "ASTRO25TrunkingSystem" && (((record as INode).Parent as IRecSet) as INode).Name != "CommonTypeIITrunkingSystem"
-                && (((record as INode).Parent as IRecSet) as INode).Name != "ASTRO25TrunkingPersonality" && (((record as INode).Parent as IRecSet) as INode).Name != "CommonTypeIITrunkingPersonality")
+            if (record.Parent.Name != "ASTRO25TrunkingSystem" && record.Parent.Name != "CommonTypeIITrunkingSystem"
+                && record.Parent.Name != "ASTRO25TrunkingPersonality" && record.Parent.Name != "CommonTypeIITrunkingPersonality")
             {
                 return true;
             }
@@ -1356,7 +1352,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
 
             // When the basic ASK fields cannot be read, retVal stays false and the record counts
             // as having no key loaded.
-            if (ASKConstraintsHelper.GetBasicASKFieldInformation(record as INode, out isLegacySoftwareKeyAllowed, out keyType, out keyID) == true)
+            if (ASKConstraintsHelper.GetBasicASKFieldInformation(record, out isLegacySoftwareKeyAllowed, out keyType, out keyID) == true)
             {
                 // A trunking system ID of 1 never needs a loaded key, the same rule the FNE-set
                 // checks use. A WACN ID of 1 still goes through the key lookup here.
@@ -1421,7 +1417,7 @@ namespace ASTRO.ConfigurationEditor.SpecialOperations
             Int32.TryParse(id, out value);
             // Only the text "true", in any letter case, turns the legacy software key on. Any
             // other text, including an empty string, turns it off.
-            isLegacy = (allowLegacySoftwareKey.ToUpperInvariant() == "TRUE") ? true : false;
+            isLegacy = allowLegacySoftwareKey.ToUpperInvariant() == "TRUE";
 
             if (value == 1 && keyType == KeyType.TrunkingSystem)
             {
